@@ -32,6 +32,10 @@ public class Level1Script : MonoBehaviour
 
     public void Start()
     {
+        // put the colour chosen in options on the cube: 0 red, 1 blue, 2 green, as in myMaterial
+        rend = cube.GetComponent<Renderer>();
+        x = PlayerPrefs.GetInt("PlayerColor");
+        rend.material = myMaterial[x];
         // check if it's level3 to show starting panel
         float activeScene = SceneManager.GetActiveScene().buildIndex;
         // Build index 3 opens the intro panel; its timer only starts once startTimer is called.
