@@ -66,9 +66,10 @@ public class Level1Script : MonoBehaviour
                 Debug.Log("Time has run out!");
                 timeOut.SetActive(true);
                 timeRemaining = 0;
-                // Time stops on timeout, so only UI buttons that reset timeScale can continue
-                // play.
+                // Time stops on timeout and the pause button is disabled, so only the time-out
+                // panel's buttons lead on.
                 Time.timeScale = 0;
+                menuBTN.interactable = false;
                 isTimerRunning = false;
             }
         }

@@ -140,27 +140,32 @@ public class MainMenu : MonoBehaviour
         int lv4 = PlayerPrefs.GetInt("lv4gecildimi");
         int lv5 = PlayerPrefs.GetInt("lv5gecildimi");
 
-        // Completing level N unlocks button N+1. Buttons are only ever enabled here, never
-        // disabled.
+        // Completing level N unlocks button N+1; the others are locked again, as after a data
+        // reset.
         if(lv1 == 1)
         {
             this.lv2.interactable = true;
         }
+        else this.lv2.interactable = false;
         if(lv2 == 1)
         {
             this.lv3.interactable = true;
         }
+        else this.lv3.interactable = false;
         if(lv3 == 1)
         {
             this.lv4.interactable = true;
         }
+        else this.lv4.interactable = false;
         if(lv4 == 1)
         {
             this.lv5.interactable = true;
         }
+        else this.lv5.interactable = false;
         if (lv5 == 1)
         {
             this.lv6.interactable = true;
         }
+        else this.lv6.interactable = false;
     }
 }
