@@ -37,7 +37,7 @@ public class Level1Script : MonoBehaviour
         x = PlayerPrefs.GetInt("PlayerColor");
         rend.material = myMaterial[x];
         // check if it's level3 to show starting panel
-        float activeScene = SceneManager.GetActiveScene().buildIndex;
+        int activeScene = SceneManager.GetActiveScene().buildIndex;
         // Build index 3 opens the intro panel; its timer only starts once startTimer is called.
         if (activeScene == 3) panelTimer.SetActive(true);
         // Timed levels at build indexes 4 to 6 start the countdown at once and reset timeScale
